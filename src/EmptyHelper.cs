@@ -1,0 +1,9 @@
+/// <summary>
+/// Has no members.
+/// </summary>
+internal class EmptyHelper
+{
+    public EmptyHelper()
+    {
+    }
+}
