@@ -47,7 +47,7 @@ namespace UnityEngine
         /// </summary>
         public static void Frame()
         {
-            Time.time += Time.deltaTime;
+            Time.frameCount++;
             foreach (var script in Scripts().Where(started.Add).ToList())
                 Send(script, "Start", null);
             Broadcast("FixedUpdate");

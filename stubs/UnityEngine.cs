@@ -257,7 +257,8 @@ namespace UnityEngine
 
     public class Time
     {
-        public static float time { get; internal set; }
+        public static int frameCount { get; internal set; }
+        public static float time { get { return frameCount * deltaTime; } }
         public static float deltaTime { get { return 0.02f; } }
     }
 
