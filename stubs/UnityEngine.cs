@@ -110,7 +110,7 @@ namespace UnityEngine
         /// </summary>
         public void SendMessage(string methodName, object value)
         {
-            foreach (var script in components.OfType<MonoBehaviour>().ToList())
+            foreach (var script in components.OfType<MonoBehaviour>())
                 Host.Send(script, methodName, value);
         }
 
