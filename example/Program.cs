@@ -28,9 +28,8 @@ public static class Program
         switch (words.Length == 0 ? "" : words[0])
         {
             case "down":
-                Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0);
                 Input.SetMouseButton(true);
-                return true;
+                goto case "move";
             case "move":
                 Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0);
                 return true;
