@@ -69,14 +69,14 @@ public static class ChallengeScene
         return controller;
     }
 
-    static GameObject Make(string name, float x, float y, string tag = "Untagged")
+    public static GameObject Make(string name, float x, float y, string tag = "Untagged")
     {
         var made = new GameObject(name) { tag = tag };
         made.transform.position = new Vector3(x, y, 0);
         return made;
     }
 
-    static GameObject Dot(float x, float y)
+    public static GameObject Dot(float x, float y)
     {
         var dot = Make("Dot", x, y, Tag.Dot);
         dot.AddComponent<Dot>();

@@ -7,6 +7,7 @@ using Challenge;
 using Models;
 using UnityEngine;
 using Xunit;
+using static ChallengeScene;
 
 // The scene and the stand-in's frame loop are shared state.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -30,36 +31,22 @@ public class JobTests : IDisposable
             Host.Frame();
     }
 
-    static GameObject Make(float x, float y, string tag = "Untagged")
-    {
-        var made = new GameObject("made") { tag = tag };
-        made.transform.position = new Vector3(x, y, 0);
-        return made;
-    }
-
     /// <summary>
     /// A main camera at the origin and the player that dots follow.
     /// </summary>
     static void Stage()
     {
-        var camera = Make(0, 0, "MainCamera").AddComponent<Camera>();
+        var camera = Make("Main Camera", 0, 0, "MainCamera").AddComponent<Camera>();
         camera.transform.position = new Vector3(0, 0, -10);
-        Make(0, 0.5f, Tag.Player).AddComponent<Player>();
+        Make("Player", 0, 0.5f, Tag.Player).AddComponent<Player>();
     }
 
-    static GameObject Body(float x, float y, string tag = "Untagged")
+    static GameObject Body(float x, float y)
     {
-        var made = Make(x, y, tag);
+        var made = Make("Body", x, y);
         made.AddComponent<Rigidbody2D>();
         made.AddComponent<Collider2D>().radius = 0.05f;
         return made;
-    }
-
-    static GameObject Dot(float x, float y)
-    {
-        var dot = Body(x, y, Tag.Dot);
-        dot.AddComponent<Dot>();
-        return dot;
     }
 
     static int DotsLeft()
@@ -200,8 +187,8 @@ public class JobTests : IDisposable
     public void DotsHeadForThePlayerWithYCountingMore()
     {
         Stage();
-        var right = Dot(0.4f, 0.5f).GetComponent<Rigidbody2D>();
-        var below = Dot(0, 0.1f).GetComponent<Rigidbody2D>();
+        var right = ChallengeScene.Dot(0.4f, 0.5f).GetComponent<Rigidbody2D>();
+        var below = ChallengeScene.Dot(0, 0.1f).GetComponent<Rigidbody2D>();
         Host.Frame();
         Assert.Equal(-2f, right.velocity.x, 4);
         Assert.Equal(0f, right.velocity.y, 4);
@@ -212,9 +199,9 @@ public class JobTests : IDisposable
     public void DotsAreCappedAt25AndRemovedOnlyFarBelowTheCamera()
     {
         Stage();
-        var far = Dot(10, 0.5f).GetComponent<Rigidbody2D>();
-        Dot(0.5f, -1.05f);
-        Dot(-0.5f, -1.15f);
+        var far = ChallengeScene.Dot(10, 0.5f).GetComponent<Rigidbody2D>();
+        ChallengeScene.Dot(0.5f, -1.05f);
+        ChallengeScene.Dot(-0.5f, -1.15f);
         Host.Frame();
         Assert.Equal(-25f, far.velocity.x, 4);
         Assert.Equal(2, DotsLeft());
@@ -225,12 +212,12 @@ public class JobTests : IDisposable
     {
         Stage();
         Body(-0.4f, 0).AddComponent<Obstacle>().color = ObstacleColor.Red;
-        Dot(-0.4f, 0);
+        ChallengeScene.Dot(-0.4f, 0);
         Body(0, 0).AddComponent<Obstacle>().color = ObstacleColor.Yellow;
-        var yellowsDot = Dot(0, 0);
+        var yellowsDot = ChallengeScene.Dot(0, 0);
         Body(0.4f, 0).AddComponent<DamageObstacle>();
         var other = Body(0.4f, 0);
-        Dot(0.42f, 0);
+        ChallengeScene.Dot(0.42f, 0);
         Host.Frame();
         Assert.Equal(new[] { yellowsDot }, GameObject.FindGameObjectsWithTag(Tag.Dot));
         Assert.Contains(other, Host.objects);
@@ -243,14 +230,14 @@ public class JobTests : IDisposable
                             ObstacleMovementType.LeftRight, ObstacleMovementType.UnMove };
         var bodies = types.Select(type =>
         {
-            var obstacle = Make(0, 0).AddComponent<Obstacle>();
+            var obstacle = Make("Obstacle", 0, 0).AddComponent<Obstacle>();
             obstacle.movementType = type;
             return obstacle.rigidbody2D;
         }).ToList();
-        var animation = Make(0, 0).AddComponent<ObstacleAnimation>();
+        var animation = Make("Animated", 0, 0).AddComponent<ObstacleAnimation>();
         animation.movementType = ObstacleMovementType.RightLeft;
-        var pair = Make(0, 0).AddComponent<ObstacleMovement>();
-        pair.obstacles = new List<GameObject> { Make(0, 0), Make(0, 0) };
+        var pair = Make("ObstaclePair", 0, 0).AddComponent<ObstacleMovement>();
+        pair.obstacles = new List<GameObject> { Make("Left", 0, 0), Make("Right", 0, 0) };
         Host.Frame();
 
         Assert.NotEqual(0f, bodies[0].velocity.y);
@@ -269,7 +256,7 @@ public class JobTests : IDisposable
     [Fact]
     public void ObstacleAnimationTurnsOncePastEachBound()
     {
-        var animation = Make(0.29f, 0).AddComponent<ObstacleAnimation>();
+        var animation = Make("Animated", 0.29f, 0).AddComponent<ObstacleAnimation>();
         animation.movementType = ObstacleMovementType.LeftRight;
         var xs = Enumerable.Range(0, 4).Select(i => { Host.Frame(); return animation.transform.position.x; }).ToList();
         Assert.Equal(new[] { 0.296f, 0.302f, 0.296f, 0.290f }, xs.Select(x => (float)Math.Round(x, 3)));
@@ -283,20 +270,20 @@ public class JobTests : IDisposable
     public void ItemDotCopiesTheFirstDotThatEntersIt()
     {
         Stage();
-        var item = Make(0, 0);
-        item.AddComponent<ItemDot>().originalDot = Host.Prefab(Dot(5, 5));
+        var item = Make("ItemDot", 0, 0);
+        item.AddComponent<ItemDot>().originalDot = Host.Prefab(ChallengeScene.Dot(5, 5));
         item.AddComponent<Collider2D>().isTrigger = true;
         Body(0, 0);
         Host.Frame();
         Assert.Contains(item, Host.objects);
         Assert.Equal(0, DotsLeft());
 
-        Dot(0.01f, 0.02f);
+        ChallengeScene.Dot(0.01f, 0.02f);
         Host.Frame();
         Assert.DoesNotContain(item, Host.objects);
         Assert.Equal(new[] { 0.01f, 0.01f }, GameObject.FindGameObjectsWithTag(Tag.Dot).Select(dot => dot.transform.position.x));
 
-        Dot(0, 0);
+        ChallengeScene.Dot(0, 0);
         Host.Frame();
         Assert.Equal(3, DotsLeft());
     }
@@ -305,7 +292,7 @@ public class JobTests : IDisposable
     public void BackgroundOffsetScrollsAndWraps()
     {
         var material = new Material();
-        var background = Make(0, 0);
+        var background = Make("Background", 0, 0);
         background.AddComponent<Renderer>().sharedMaterial = material;
         background.AddComponent<Background>();
         var offsets = Enumerable.Range(0, 60).Select(i => { Host.Frame(); return material.GetTextureOffset("_MainTex").y; }).ToList();
@@ -318,11 +305,11 @@ public class JobTests : IDisposable
     {
         Screen.width = 1000;
         Screen.height = 500;
-        var source = Make(0, 0, "MainCamera").AddComponent<Camera>();
+        var source = Make("Main Camera", 0, 0, "MainCamera").AddComponent<Camera>();
         source.orthographicSize = 250;
-        var viewport = Make(0, 0).AddComponent<UIViewport>();
-        viewport.topLeft = Make(-400, 150).transform;
-        viewport.bottomRight = Make(100, -150).transform;
+        var viewport = Make("UICamera", 0, 0).AddComponent<UIViewport>();
+        viewport.topLeft = Make("TopLeft", -400, 150).transform;
+        viewport.bottomRight = Make("BottomRight", 100, -150).transform;
         Host.Frame();
         var rect = viewport.camera.rect;
         Assert.Equal(new[] { 0.1f, 0.2f, 0.5f, 0.6f },
@@ -333,6 +320,6 @@ public class JobTests : IDisposable
     [Fact]
     public void TiledSpriteReportsTiled()
     {
-        Assert.Equal(UISprite.Type.Tiled, Make(0, 0).AddComponent<UITiledSprite>().type);
+        Assert.Equal(UISprite.Type.Tiled, Make("Tiled", 0, 0).AddComponent<UITiledSprite>().type);
     }
 }
