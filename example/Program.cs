@@ -6,8 +6,6 @@ using UnityEngine;
 
 public static class Program
 {
-    static int frames;
-
     public static void Main(string[] args)
     {
         if (args.Length > 0)
@@ -57,7 +55,7 @@ public static class Program
         var panel = ChallengeScene.controller.gameOverPanel;
         bool panelShown = panel.gameObject.activeSelf;
         Host.Frame();
-        if (++frames % 50 == 0)
+        if (Time.frameCount % 50 == 0)
             Print();
         if (!panelShown && panel.gameObject.activeSelf)
             Console.WriteLine("Game over panel: score {0}, best {1}, new record {2}", panel.currentScoreValueLabel.text,
@@ -80,7 +78,7 @@ public static class Program
         Vector3 player = ChallengeScene.controller.player.transform.position, camera = Camera.main.transform.position;
         Rect rect = ChallengeScene.viewport.rect;
         Console.WriteLine("frame {0}: header {1} | dots {2} | player ({3:F2}, {4:F2}) | camera y {5:F2} | background offset {6:F2}"
-                + " | viewport ({7:F2}, {8:F2}, {9:F2}, {10:F2}) size {11:F2} | ad {12}", frames,
+                + " | viewport ({7:F2}, {8:F2}, {9:F2}, {10:F2}) size {11:F2} | ad {12}", Time.frameCount,
                 ChallengeScene.controller.headerBar.scoreBoardLabel.text, GameObject.FindGameObjectsWithTag(Tag.Dot).Length,
                 player.x, player.y, camera.y, ChallengeScene.background.GetTextureOffset("_MainTex").y, rect.x, rect.y,
                 rect.width, rect.height, ChallengeScene.viewport.orthographicSize, AdMobManager.instance.shown ? "shown" : "hidden");
