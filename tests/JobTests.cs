@@ -128,7 +128,7 @@ public class JobTests : IDisposable
         Assert.Equal(shown, controller.headerBar.scoreBoardLabel.text);
         Assert.Equal("4", panel.currentScoreValueLabel.text);
         Assert.Equal("4", panel.bestScoreValueLabel.text);
-        Assert.Equal(4, PlayerPrefs.GetInt(PlayerPrefKey.EndlessBestScore, 0));
+        Assert.Equal(4, PlayerPrefs.GetInt(PlayerPrefKey.ChallengeBestScore, 0));
         Assert.True(panel.newRecordSprite.gameObject.activeSelf);
     }
 
@@ -136,7 +136,8 @@ public class JobTests : IDisposable
     public void BestScoreIsSavedOnlyWhenStrictlyHigher()
     {
         var panel = ChallengeScene.Load().gameOverPanel;
-        PlayerPrefs.SetInt(PlayerPrefKey.EndlessBestScore, 50);
+        PlayerPrefs.SetInt(PlayerPrefKey.ChallengeBestScore, 50);
+        PlayerPrefs.SetInt(PlayerPrefKey.EndlessBestScore, 10);
         foreach (int score in new[] { 50, 49 })
         {
             panel.newRecordSprite.gameObject.SetActive(true);
@@ -148,15 +149,16 @@ public class JobTests : IDisposable
         panel.UpdateScore(51);
         Assert.Equal("51", panel.bestScoreValueLabel.text);
         Assert.True(panel.newRecordSprite.gameObject.activeSelf);
+        Assert.Equal(10, PlayerPrefs.GetInt(PlayerPrefKey.EndlessBestScore, 0));
     }
 
     [Fact]
-    public void GameOverButtonsLoadEndlessAndTitle()
+    public void GameOverButtonsLoadChallengeAndTitle()
     {
         var panel = ChallengeScene.Load().gameOverPanel.gameObject;
         panel.SetActive(true);
         panel.SendMessage("TryAgainButtonClicked", null);
-        Assert.Equal(Scene.Endless, Host.levelToLoad);
+        Assert.Equal(Scene.Challenge, Host.levelToLoad);
         panel.SendMessage("QuitButtonClicked", null);
         Assert.Equal(Scene.Title, Host.levelToLoad);
     }

@@ -16,6 +16,10 @@ public class PlayerPrefKey
     /// エンドレスモードの現在のスコア。
     /// </summary>
     public static string EndlessCurrentScore = "EndlessCurrentScore";
+    /// <summary>
+    /// チャレンジモードのベストスコア
+    /// </summary>
+    public static string ChallengeBestScore = "ChallengeBestScore";
 }
 namespace Apps {
     /// <summary>

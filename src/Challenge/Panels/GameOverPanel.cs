@@ -16,11 +16,11 @@ namespace Challenge.Panels
         #region Callbacks
 
         /// <summary>
-        /// NGUI-style callback taking the clicked button; it reloads the endless scene to restart.
+        /// NGUI-style callback taking the clicked button; it reloads the challenge scene to restart.
         /// </summary>
         void TryAgainButtonClicked(GameObject button)
         {
-            Application.LoadLevel(Scene.Endless);
+            Application.LoadLevel(Scene.Challenge);
         }
         void QuitButtonClicked(GameObject button)
         {
@@ -37,7 +37,7 @@ namespace Challenge.Panels
         {
             currentScoreValueLabel.text = currentScore.ToString();
 
-            int bestScore = PlayerPrefs.GetInt(PlayerPrefKey.EndlessBestScore, 0);
+            int bestScore = PlayerPrefs.GetInt(PlayerPrefKey.ChallengeBestScore, 0);
             bool newRecord = false;
 
             if(bestScore < currentScore)
@@ -46,7 +46,7 @@ namespace Challenge.Panels
 
                 // The stored best is only set here; the label below reads it back, so it always
                 // shows the updated value.
-                PlayerPrefs.SetInt(PlayerPrefKey.EndlessBestScore, currentScore);
+                PlayerPrefs.SetInt(PlayerPrefKey.ChallengeBestScore, currentScore);
 
                 newRecordSprite.gameObject.SetActive(true);
             }
@@ -55,7 +55,7 @@ namespace Challenge.Panels
                 newRecordSprite.gameObject.SetActive(false);
             }
 
-            bestScoreValueLabel.text = PlayerPrefs.GetInt(PlayerPrefKey.EndlessBestScore, 0).ToString();
+            bestScoreValueLabel.text = PlayerPrefs.GetInt(PlayerPrefKey.ChallengeBestScore, 0).ToString();
         }
     }
 }
