@@ -45,7 +45,7 @@ namespace Models
 
         public float speed = 0.3f;
 
-        private void LightRightMove()
+        private void LeftRightMove()
         {
             if (isLeftMoving)
             {
@@ -64,7 +64,7 @@ namespace Models
         }
 
         /// <summary>
-        /// Moves horizontally on the x bounds, the same as LightRightMove; Update never calls it.
+        /// Moves horizontally on the x bounds, the same as LeftRightMove; Update never calls it.
         /// </summary>
         private void UpDownMove()
         {
@@ -95,7 +95,7 @@ namespace Models
                     break;
                 case ObstacleMovementType.RightLeft:
                 case ObstacleMovementType.LeftRight:
-                    LightRightMove();
+                    LeftRightMove();
                     break;
                 case ObstacleMovementType.RotateAround:
                     break;
