@@ -3,9 +3,6 @@ using UnityEngine;
 
 namespace Models
 {
-    /// <summary>
-    /// Has no members and is not referenced by any shown code.
-    /// </summary>
     public enum ObstacleSize
     {
         Small,
